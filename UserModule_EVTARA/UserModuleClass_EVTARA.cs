@@ -214,20 +214,20 @@ private object AUX_OnChange_5(object __EventInfo__)
     try
     {
         SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
-        ushort HALFTONE_BUT = 0;
+        ushort AUX_INDEX = 0;
         
         
         __context__.SourceCodeLine = 152;
         // The one handler serves all eight aux inputs, so the changed slot comes from the event.
         // For example, slot 3 set to 7 sends "Aux3 7\r\n".
-        HALFTONE_BUT = (ushort) ( Functions.GetLastModifiedArrayIndex( __SignalEventArg__ ) ) ; 
+        AUX_INDEX = (ushort) ( Functions.GetLastModifiedArrayIndex( __SignalEventArg__ ) ) ; 
         __context__.SourceCodeLine = 154;
         // UshortValue is unsigned, so this test is always true and every change is sent, including
         // 0.
-        if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( AUX[ HALFTONE_BUT ]  .UshortValue >= 0 ) ))  ) 
+        if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( AUX[ AUX_INDEX ]  .UshortValue >= 0 ) ))  ) 
             { 
             __context__.SourceCodeLine = 155;
-            CMD  .UpdateValue ( "Aux" + Functions.ItoA (  (int) ( HALFTONE_BUT ) ) + " " + Functions.ItoA (  (int) ( AUX[ HALFTONE_BUT ]  .UshortValue ) )  ) ; 
+            CMD  .UpdateValue ( "Aux" + Functions.ItoA (  (int) ( AUX_INDEX ) ) + " " + Functions.ItoA (  (int) ( AUX[ AUX_INDEX ]  .UshortValue ) )  ) ; 
             __context__.SourceCodeLine = 156;
             MakeString ( TX__DOLLAR__ , "{0}\r\n", CMD ) ; 
             } 

@@ -22,12 +22,12 @@ namespace UserModule_RANDOM_FREE_V2_0
         private object START_OnPush_0 (Object __EventInfo__)
         
             { 
-            SignalEventArgs __eIA__ = __EventInfo__ as SignalEventArgs;
+            SignalEventArgs __SignalEventArg__ = __EventInfo__ as SignalEventArgs;
             try
             {
                 // SourceCodeLine values mark positions in the module's source and are kept in step
                 // with each statement below.
-                SplusExecutionContext __context__ = SplusThreadStartCode(__eIA__);
+                SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
                 __context__.SourceCodeLine = 162;
                 // START is read again on every pass, so the loop ends within one delay after the
                 // input is released; a new push while the loop runs is not guarded against here.
@@ -50,7 +50,7 @@ namespace UserModule_RANDOM_FREE_V2_0
             catch(Exception __e__)
             { ObjectCatchHandler(__e__); }
             finally
-            { ObjectFinallyHandler(__eIA__); }
+            { ObjectFinallyHandler(__SignalEventArg__); }
             // The handler returns this instance whatever the outcome, since errors are passed to
             // ObjectCatchHandler rather than thrown.
             return this;
