@@ -130,7 +130,7 @@ private object PGM_OnChange_2(object __EventInfo__)
         if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( PGM  .UshortValue >= 0 ) ))  ) 
             { 
             __context__.SourceCodeLine = 129;
-            CMD  .UpdateValue ( "Program " + Functions.ItoA (  (int) ( PGM  .UshortValue ) )  ) ; 
+            CMD  .UpdateValue ( "Program " + Functions.ItoA ( PGM  .UshortValue )  ) ; 
             __context__.SourceCodeLine = 130;
             MakeString ( TX__DOLLAR__ , "{0}\r\n", CMD ) ; 
             } 
@@ -159,7 +159,7 @@ private object PVW_OnChange_3(object __EventInfo__)
         if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( PVW  .UshortValue >= 0 ) ))  ) 
             { 
             __context__.SourceCodeLine = 137;
-            CMD  .UpdateValue ( "Preview " + Functions.ItoA (  (int) ( PVW  .UshortValue ) )  ) ; 
+            CMD  .UpdateValue ( "Preview " + Functions.ItoA ( PVW  .UshortValue )  ) ; 
             __context__.SourceCodeLine = 138;
             MakeString ( TX__DOLLAR__ , "{0}\r\n", CMD ) ; 
             } 
@@ -190,7 +190,7 @@ private object MACRO_OnChange_4(object __EventInfo__)
             { 
             __context__.SourceCodeLine = 144;
             // The subtraction cannot underflow because the guard above rules out 0.
-            CMD  .UpdateValue ( "Macro " + Functions.ItoA (  (int) ( MACRO  .UshortValue - 1 ) )  ) ; 
+            CMD  .UpdateValue ( "Macro " + Functions.ItoA ( MACRO  .UshortValue - 1 )  ) ; 
             __context__.SourceCodeLine = 145;
             MakeString ( TX__DOLLAR__ , "{0}\r\n", CMD ) ; 
             } 
@@ -227,7 +227,7 @@ private object AUX_OnChange_5(object __EventInfo__)
         if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( AUX[ AUX_INDEX ]  .UshortValue >= 0 ) ))  ) 
             { 
             __context__.SourceCodeLine = 155;
-            CMD  .UpdateValue ( "Aux" + Functions.ItoA (  (int) ( AUX_INDEX ) ) + " " + Functions.ItoA (  (int) ( AUX[ AUX_INDEX ]  .UshortValue ) )  ) ; 
+            CMD  .UpdateValue ( "Aux" + Functions.ItoA ( AUX_INDEX ) + " " + Functions.ItoA ( AUX[ AUX_INDEX ]  .UshortValue )  ) ; 
             __context__.SourceCodeLine = 156;
             MakeString ( TX__DOLLAR__ , "{0}\r\n", CMD ) ; 
             } 
@@ -246,8 +246,7 @@ private object AUX_OnChange_5(object __EventInfo__)
 
     public override void LogosSplusInitialize()
     {
-        SocketInfo __socketinfo__ = new SocketInfo( 1, this );
-        InitialParametersClass.ResolveHostName = __socketinfo__.ResolveHostName;
+        InitialParametersClass.ResolveHostName = new SocketInfo( 1, this ).ResolveHostName;
         _SplusNVRAM = new SplusNVRAM( this );
         
         // CMD holds at most 128 ASCII characters. The longest command built here, "Preview 65535",

@@ -36,11 +36,11 @@ namespace UserModule_RANDOM_FREE_V2_0
                     __context__.SourceCodeLine = 164;
                     // Functions.Random(1, ITEM) yields a value in 1..ITEM, so subtracting one
                     // gives 0..ITEM-1; with ITEM = 5 the output is one of 0, 1, 2, 3 or 4.
-                    OUT  .Value = (ushort) (Functions.Random( (ushort)( 1 ), (ushort)( ITEM  .Value ) ) - 1); 
+                    OUT  .Value = (ushort) (Functions.Random( 1, ITEM  .Value ) - 1); 
                     __context__.SourceCodeLine = 165;
                     // MS sets the pause between outputs; with MS = 500 a new number appears about
                     // twice a second while START is held.
-                    Functions.Delay (  (int) ( MS  .Value ) ) ; 
+                    Functions.Delay ( MS  .Value ) ; 
                     __context__.SourceCodeLine = 162;
                     } 
                 
@@ -59,8 +59,7 @@ namespace UserModule_RANDOM_FREE_V2_0
         public override void LogosSplusInitialize()
         {
             _SplusNVRAM = new SplusNVRAM(this);
-            SocketInfo __socketinfo__ = new SocketInfo( 1, this );
-            InitialParametersClass.ResolveHostName = __socketinfo__.ResolveHostName;
+            InitialParametersClass.ResolveHostName = new SocketInfo( 1, this ).ResolveHostName;
             
             START = new Crestron.Logos.SplusObjects.DigitalInput( START__DigitalInput__, this );
             m_DigitalInputList.Add( START__DigitalInput__, START );
