@@ -31,20 +31,20 @@ namespace UserModule_EVTARA
     public class __CEvent__ : CEvent
     {
         public __CEvent__() : base() {}
-        public void Close() { base.Close(); }
+        public new void Close() { base.Close(); }
         /// <summary>
         /// The wrapper methods turn bool results into 1 or 0 for S+ callers.
         /// </summary>
-        public int Reset() { return base.Reset() ? 1 : 0; }
-        public int Set() { return base.Set() ? 1 : 0; }
-        public int Wait( int timeOutInMs ) { return base.Wait( timeOutInMs ) ? 1 : 0; }
+        public new int Reset() { return base.Reset() ? 1 : 0; }
+        public new int Set() { return base.Set() ? 1 : 0; }
+        public new int Wait( int timeOutInMs ) { return base.Wait( timeOutInMs ) ? 1 : 0; }
     }
     public class __CMutex__ : CMutex
     {
         public __CMutex__() : base() {}
-        public void Close() { base.Close(); }
-        public void ReleaseMutex() { base.ReleaseMutex(); }
-        public int WaitForMutex() { return base.WaitForMutex() ? 1 : 0; }
+        public new void Close() { base.Close(); }
+        public new void ReleaseMutex() { base.ReleaseMutex(); }
+        public new int WaitForMutex() { return base.WaitForMutex() ? 1 : 0; }
      }
      /// <summary>
      /// Returns 1 for null and 0 otherwise, in the S+ integer-as-boolean style.
